@@ -35,7 +35,7 @@ DONE_ERROR, DONE_COUNT, DONE_ATTN = 0x02, 0x10, 0x20
 sqlite3.register_converter("INT", Int)
 sqlite3.register_converter("SMALLINT", SmallInt)
 sqlite3.register_converter("DECIMAL", lambda b: decimal.Decimal(b.decode()))
-sqlite3.register_converter("NVARCHAR", lambda b: b.decode())
+# No converter for NVARCHAR: TEXT comes back as str, and a converter would turn '' into None.
 sqlite3.register_converter("DATETIME", lambda b: datetime.datetime.fromisoformat(b.decode()))
 sqlite3.register_adapter(decimal.Decimal, lambda d: int(d) if d == d.to_integral_value() else float(d))
 sqlite3.register_adapter(datetime.datetime, lambda d: d.isoformat(" "))
