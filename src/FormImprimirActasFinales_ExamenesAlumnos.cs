@@ -615,7 +615,7 @@ namespace ImprimirActasFinales_ExamenesAlumnos
         }
 
         /// <summary>
-        /// SD, NP and NA are spelled out. Numbers are written as integer part "." decimal part, so
+        /// SD, NP, NA and AC are spelled out. Numbers are written as integer part "." decimal part, so
         /// "8.5" gives "OCHO.CINCO" and "8" gives "OCHO.CERO". "10" gives "DIEZ" with no decimal
         /// part.
         /// </summary>
@@ -634,6 +634,9 @@ namespace ImprimirActasFinales_ExamenesAlumnos
 
                     if (numero == "NA")
                         return "NO APROBÓ";
+
+                    if (numero == "AC")
+                        return "ACREDITADO";
 
                     string enteros = numero.Split('.')[0];
                     string decimales = (numero.Contains(".")) ? numero.Split('.')[1] : "0";
@@ -889,6 +892,10 @@ namespace ImprimirActasFinales_ExamenesAlumnos
 
         protected override void Dispose(bool disposing)
         {
+            // The report shown in the viewer is released with the form.
+            if (disposing)
+                CrystalHelper.LiberarReporte(crystalReportViewerReporte.ReportSource as ReportDocument);
+
             if (disposing && (components != null))
             {
                 components.Dispose();

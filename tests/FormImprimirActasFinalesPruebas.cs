@@ -168,8 +168,8 @@ namespace ImprimirActasFinales_ExamenesAlumnos.Tests
             Func<string, string, string> llama = (metodo, valor) => (string)typeof(FormImprimirActasFinales_ExamenesAlumnos)
                 .GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { valor });
 
-            Assert.Equal(new[] { "SIN DERECHO", "NO APROBÓ", "SEIS.CERO", "" },
-                         new[] { "SD", "NA", " 6 ", "" }.Select(c => llama("calificacionEnLetras", c)));
+            Assert.Equal(new[] { "SIN DERECHO", "NO APROBÓ", "ACREDITADO", "SEIS.CERO", "" },
+                         new[] { "SD", "NA", "AC", " 6 ", "" }.Select(c => llama("calificacionEnLetras", c)));
             Assert.Equal(new[] { "No aprobado", "No aprobado", "Aprobado", "Aprobado", "No aprobado", "" },
                          new[] { "SD", "NA", "AC", "6", "5.9", "X" }.Select(c => llama("estatusMateria", c)));
             form.Dispose();
