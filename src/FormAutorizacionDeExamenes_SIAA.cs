@@ -14,12 +14,12 @@ namespace AutorizacionDeExamenes_SIAA
     {
         public struct Materia
         {
-            public string alumno_desconocido_clave_unica;
-            public string alumno_desconocido_nombre;
+            public string clave_unica;
+            public string nombre_alumno;
             public string calificacion;
             public string fecha_acta;
             public string no_recibo;
-            public string materia_desconocida_clave_habitat;
+            public string clave_habitat;
             public string nombre;
             public decimal rpe_profesor;
             public string abreviatura;
@@ -67,12 +67,12 @@ namespace AutorizacionDeExamenes_SIAA
             foreach (DataRow r in alumnos.Rows)
             {
                 Materia mat;
-                mat.alumno_desconocido_clave_unica = r["clave_unica"].ToString();
-                mat.alumno_desconocido_nombre = r["nombre_alumno"].ToString();
+                mat.clave_unica = r["clave_unica"].ToString();
+                mat.nombre_alumno = r["nombre_alumno"].ToString();
                 mat.calificacion = r["calificacion"].ToString().Trim();
                 mat.fecha_acta = (r["fecha_acta"] == DBNull.Value) ? "" : ((DateTime)r["fecha_acta"]).ToString("dd/MM/yyyy");
                 mat.no_recibo = r["no_recibo"].ToString();
-                mat.materia_desconocida_clave_habitat = r["clave_habitat"].ToString();
+                mat.clave_habitat = r["clave_habitat"].ToString();
                 mat.nombre = r["nombre_materia"].ToString();
                 mat.rpe_profesor = Convert.ToDecimal(r["rpe"]);
                 mat.abreviatura = r["abreviatura"].ToString();

@@ -321,12 +321,12 @@ namespace ImprimirActasFinales_ExamenesAlumnos
                 AutorizacionDeExamenes_SIAA.FormAutorizacionDeExamenes_SIAA.Materia mat = (AutorizacionDeExamenes_SIAA.FormAutorizacionDeExamenes_SIAA.Materia)aut.MATERIAS[i];
 
                 AlumnosPorGrupo alu;
-                alu.clave_unica = mat.alumno_desconocido_clave_unica;
-                alu.nombre_alumno = mat.alumno_desconocido_nombre;
+                alu.clave_unica = mat.clave_unica;
+                alu.nombre_alumno = mat.nombre_alumno;
                 alu.calificacion = mat.calificacion;
                 alu.fecha_acta = convierteFecha(mat.fecha_acta);
                 alu.no_recibo = mat.no_recibo;
-                alu.clave_habitat = mat.materia_desconocida_clave_habitat;
+                alu.clave_habitat = mat.clave_habitat;
                 alu.rpe_profesor = mat.rpe_profesor;
                 alu.abreviatura = mat.abreviatura;
                 alu.nombre_profesor = mat.nombre_profesor;
