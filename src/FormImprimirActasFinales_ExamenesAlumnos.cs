@@ -214,12 +214,12 @@ namespace ImprimirActasFinales_ExamenesAlumnos
             {
                 int cuantos = revisaCuantosTienenCalificacion(alus_gpo);
 
-                AlumnosPorGrupo phc = (AlumnosPorGrupo)alus_gpo[0];
+                AlumnosPorGrupo primer_alumno = (AlumnosPorGrupo)alus_gpo[0];
                 // Only the first student is read for teacher, subject and habitat key, so all
                 // students in the list are taken to share them.
-                NOMBRE_PROFESOR = phc.abreviatura != ""
-                                        ? phc.nombre_profesor + ", " + phc.abreviatura
-                                        : phc.nombre_profesor;
+                NOMBRE_PROFESOR = primer_alumno.abreviatura != ""
+                                        ? primer_alumno.nombre_profesor + ", " + primer_alumno.abreviatura
+                                        : primer_alumno.nombre_profesor;
 
                 // CLAVE_CICLO_ESCOLAR must contain a dash. S1, IV and AN take the part before it,
                 // S2 and VE the part after. For "2013-2014": S1 gives "AGO / DIC 2013" and S2
@@ -283,7 +283,7 @@ namespace ImprimirActasFinales_ExamenesAlumnos
                 string algunos = ( cuantos == 1 ) ? "un alumno" : cuantos.ToString() + " alumnos";
                 //Efectuado el día 15 de octubre de 2013, a 16 alumnos en la materia de METODOS Y TECNICAS DE TRAB.UNIV. (CSA6111)
                 DESCRIPCION_EFECTUADO = (FECHA_ACTA != "") ? "Efectuado el día " + DateTime.Parse(FECHA_ACTA).ToLongDateString() + ", a " + algunos + " en la materia de" : "Efectuado a " + algunos + " en la materia de";
-                DESCRIPCION_MATERIA = phc.nombre_materia + " (" + phc.clave_habitat + ")";
+                DESCRIPCION_MATERIA = primer_alumno.nombre_materia + " (" + primer_alumno.clave_habitat + ")";
 
 
                 // The teacher's schedule appears only on title exams. For other types
@@ -292,7 +292,7 @@ namespace ImprimirActasFinales_ExamenesAlumnos
                 {
                     // clave_grupo may come back changed to the group actually found, so the text
                     // names that group.
-                    FECHA_HORARIO = obtenHorario(phc.rpe_profesor, phc.clave_materia, ref clave_grupo).Trim();
+                    FECHA_HORARIO = obtenHorario(primer_alumno.rpe_profesor, primer_alumno.clave_materia, ref clave_grupo).Trim();
 
                     if (FECHA_HORARIO != "")
                         FECHA_HORARIO = "grupo " + clave_grupo + ", impartido " + FECHA_HORARIO;
@@ -491,7 +491,7 @@ namespace ImprimirActasFinales_ExamenesAlumnos
                     horario.Sort();
 
                     string hora_inicio = "";
-                    string hora_fin = "";
+                    string salon = "";
                     int hora_act = 0;
 
                     for (int j = 0; j < horario.Count; j++)
@@ -501,9 +501,7 @@ namespace ImprimirActasFinales_ExamenesAlumnos
                         if (hora_inicio == "")
                         {
                             hora_inicio = tmp_horas_gpos[0];
-                            // The second field of a slot is the room, so hora_fin holds the room,
-                            // not an hour.
-                            hora_fin = tmp_horas_gpos[1];
+                            salon = tmp_horas_gpos[1];
                             hora_act = Convert.ToInt32(tmp_horas_gpos[0]);
                         }
                         else
@@ -511,16 +509,16 @@ namespace ImprimirActasFinales_ExamenesAlumnos
                             // A slot extends the block only when it has the same room and starts
                             // exactly one hour after the previous slot. Otherwise the finished
                             // block is stored and a new one starts.
-                            if (hora_fin == tmp_horas_gpos[1] && hora_act + 1 == Convert.ToInt32(tmp_horas_gpos[0]))
+                            if (salon == tmp_horas_gpos[1] && hora_act + 1 == Convert.ToInt32(tmp_horas_gpos[0]))
                                 hora_act = Convert.ToInt32(tmp_horas_gpos[0]);
                             else
                             {
                                 huecosGpos = (ArrayList)ldiasGpos[i];
-                                huecosGpos.Add(hora_inicio + "~" + (hora_act + 1).ToString().PadLeft(2, '0') + "~" + hora_fin);
+                                huecosGpos.Add(hora_inicio + "~" + (hora_act + 1).ToString().PadLeft(2, '0') + "~" + salon);
                                 ldiasGpos[i] = huecosGpos;
 
                                 hora_inicio = tmp_horas_gpos[0];
-                                hora_fin = tmp_horas_gpos[1];
+                                salon = tmp_horas_gpos[1];
                                 hora_act = Convert.ToInt32(tmp_horas_gpos[0]);
                             }
                         }
@@ -529,7 +527,7 @@ namespace ImprimirActasFinales_ExamenesAlumnos
                     huecosGpos = (ArrayList)ldiasGpos[i];
                     // The last open block of the day is stored here, since the loop only stores a
                     // block when a new one begins.
-                    huecosGpos.Add(hora_inicio + "~" + (hora_act + 1).ToString().PadLeft(2, '0') + "~" + hora_fin);
+                    huecosGpos.Add(hora_inicio + "~" + (hora_act + 1).ToString().PadLeft(2, '0') + "~" + salon);
                     ldiasGpos[i] = huecosGpos;
                 }
             }
