@@ -145,10 +145,6 @@ namespace ImprimirActasFinales_ExamenesAlumnos
             {
                 MessageBox.Show("Error al cargar el reporte:\r\n" + ex.Message);
             }
-            finally
-            {
-
-            }
 
 
             // The waiting picture is hidden whether or not the report loaded.
@@ -752,17 +748,15 @@ namespace ImprimirActasFinales_ExamenesAlumnos
 
 
 
-            string desc_larga_ciclo = (PERIODO == "S1") ? (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? "AGO / DIC " + CLAVE_CICLO_ESCOLAR.Split('-')[0] : "AGO-DIC"
+            DESC_LARGA_CICLO = (PERIODO == "S1") ? (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? "AGO / DIC " + CLAVE_CICLO_ESCOLAR.Split('-')[0] : "AGO-DIC"
                                     : (PERIODO == "IV") ? (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? "INVIERNO " + CLAVE_CICLO_ESCOLAR.Split('-')[0] : "INV"
                                     : (PERIODO == "AN") ? (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? "AÑO " + CLAVE_CICLO_ESCOLAR.Split('-')[0] : "AÑO"
                                     : (PERIODO == "S2") ? (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? "ENE / JUN " + CLAVE_CICLO_ESCOLAR.Split('-')[1] : "ENE-JUN"
                                     : (PERIODO == "VE") ? (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? "VERANO " + CLAVE_CICLO_ESCOLAR.Split('-')[1] : "VER"
                                     : "";
-            DESC_LARGA_CICLO = desc_larga_ciclo;
 
             // Outside 019 and 020 the dash is removed, so "2013-2014" becomes "20132014".
-            string desc_corta_ciclo = (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? CLAVE_CICLO_ESCOLAR.Replace("-", "") : CLAVE_CICLO_ESCOLAR;
-            DESC_CORTA_CICLO = desc_corta_ciclo;
+            DESC_CORTA_CICLO = (ID_DEPENDENCIA != "020" && ID_DEPENDENCIA != "019") ? CLAVE_CICLO_ESCOLAR.Replace("-", "") : CLAVE_CICLO_ESCOLAR;
 
             NOMBRE_SECRETARIO = "";
             EL_SECRETARIO = "";
